@@ -1,0 +1,27 @@
+using Solribex.Maquina.Controladores.Guide.Core.ViewModel.Principal.ModuloVeiculoGuia;
+using Solribex.Maquina.Controladores.ModeloApresentacao.Aplicativos.Veiculo.ViewModel;
+using Solribex.Validation;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoGuia
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class ConteudoCentralOperacaoVeiculoGuia : ContentView
+	{
+		public ConteudoCentralOperacaoVeiculoGuia(ConteudoCentralOperacaoVeiculoGuiaViewModel seletorConteudoCentralOperacaoVeiculoGuiaViewModel)
+		{
+			Requires.NotNull(seletorConteudoCentralOperacaoVeiculoGuiaViewModel, nameof(seletorConteudoCentralOperacaoVeiculoGuiaViewModel));
+
+			// Assigned before InitializeComponent so layout bindings to Conteudo see the view
+			// model when they are first built.
+			Conteudo = seletorConteudoCentralOperacaoVeiculoGuiaViewModel;
+			// Xamarin.Forms reads experimental flags when controls are created, so this must
+			// precede InitializeComponent or the shapes in the layout are rejected.
+			Device.SetFlags(new[] { "Shapes_Experimental" });
+			InitializeComponent();
+		}
+
+		public ConteudoCentralOperacaoVeiculoGuiaViewModel Conteudo { get; set; }
+	}
+}
