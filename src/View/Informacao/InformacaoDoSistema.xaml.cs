@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using Solribex.Presentation.View.Layout.XamarinForms.Navigation;
 using Solribex.Presentation.View.UseCase;
 using Solribex.Validation;
 using Solribex.Maquina.Controladores.Guide.Core.ViewModel.Informacao;

@@ -1,13 +1,9 @@
 using System;
 
 using Solribex.Maquina.Controladores.Guide.Core.ViewModel.Principal;
-using Solribex.Maquina.Controladores.ModeloApresentacao.Aplicativos;
 using Solribex.Presentation.View;
 using Solribex.Presentation.View.Components;
 using Solribex.Presentation.View.Layout.XamarinForms;
-using Solribex.Presentation.View.Localization;
-using Solribex.Presentation.View.Navigation.Models;
-using Solribex.Presentation.View.Storage;
 using Solribex.Presentation.View.UseCase;
 
 using Xamarin.Forms;
@@ -16,11 +12,6 @@ using System.Globalization;
 using System.Threading.Tasks;
 using System.Threading;
 using Solribex.Presentation.View.Layout.XamarinForms.Seletor;
-using Solribex.Presentation.View.ModalityScreen;
-using Solribex.Maquina.Cadastro.DominioControlador.Mensagens.BancoConfiguracao;
-using Solribex.Maquina.Controladores.Guide.Objetos.Excecoes;
-using Solribex.Maquina.Mensagens.Base;
-using Solribex.Presentation.View.Navigation;
 
 namespace Solribex.Maquina.Controladores.Guide.View.Principal
 {

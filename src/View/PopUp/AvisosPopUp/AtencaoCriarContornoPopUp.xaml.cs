@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Solribex.Presentation.View.XamarinForms.Popup;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Solribex.Maquina.Controladores.Guide.Core.ViewModel.PopUp.AvisosPopUp;

@@ -1,5 +1,4 @@
 using Solribex.Maquina.Controladores.Guide.Core.ViewModel.Principal.ModuloVeiculoGuia;
-using Solribex.Maquina.Controladores.ModeloApresentacao.Aplicativos.Veiculo.ViewModel;
 using Solribex.Validation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -2,11 +2,6 @@ using System;
 
 namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoGuia
 {
-    using Core.WindowsInf;
-    using global::Guide.ViewModels.Principal.ModuloVeiculoGuia;
-    using Model;
-    using MathTools;
-    using Mathematics.Model;
 
     using Solribex.Presentation.View.Components.XamarinForms;
     using Solribex.Presentation.View.Components.XamarinForms.Maquina.Components;

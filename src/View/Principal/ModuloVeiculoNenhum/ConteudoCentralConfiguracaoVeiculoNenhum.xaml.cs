@@ -2,13 +2,11 @@ using System.Globalization;
 
 using Solribex.Maquina.Controladores.Guide.Core.ViewModel.Principal.ModuloVeiculoNenhum;
 using Solribex.Presentation.View.Components;
-using Solribex.Presentation.View.XamarinForms.Reativo;
 using Solribex.Infraestrutura.Dependency;
 using Solribex.Validation;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Solribex.Maquina.Controladores.ModeloApresentacao.Aplicativos.Veiculo;
 
 namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoNenhum
 {
