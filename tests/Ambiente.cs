@@ -49,6 +49,21 @@ namespace Solribex.Maquina.Controladores.Guide.Testes
         public IServiceProvider Servicos { get; }
         public string TelaAtual => Tela.Imprimir(Tela.Topo);
 
+        /// <summary>
+        /// An NMEA sentence of the body given, with its checksum.
+        /// </summary>
+        public static string Sentenca(string corpo)
+        {
+            return $"${corpo}*{corpo.Aggregate(0, (soma, c) => soma ^ c):X2}";
+        }
+
+        public static readonly string[] EpocaComFix =
+        {
+            Sentenca("GPGGA,123519.00,2324.0000,S,04630.0000,W,4,10,0.8,748.0,M,-5.0,M,,"),
+            Sentenca("GPRMC,123519.00,A,2324.0000,S,04630.0000,W,4.5,178.0,090121,,,A"),
+            Sentenca("GPGSA,A,3,01,02,03,04,05,06,07,08,09,10,,,1.6,0.8,1.4"),
+        };
+
         public string Arquivo(string nome) => Path.Combine(Pasta, nome);
 
         public T Obter<T>() => Servicos.GetRequiredService<T>();

@@ -12,7 +12,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows.Input;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -127,12 +126,12 @@ namespace Plataforma.XamarinForms
         {
             Label rotulo => rotulo.FormattedText?.ToString() ?? rotulo.Text,
             Image imagem => imagem.GetType().GetProperty("NomeImagem")?.GetValue(imagem) as string ?? (imagem.Source as FileImageSource)?.File,
-            Button botao => botao.Text,
             _ => null,
         };
 
         /// <summary>
-        /// One line per visible element that has a text or an image: its depth, type and text.
+        /// One line per visible element that has a text or an image: its depth, type and text, and
+        /// whether it is disabled.
         /// </summary>
         public static string Imprimir(Page pagina)
         {
@@ -144,7 +143,8 @@ namespace Plataforma.XamarinForms
                 {
                     profundidade++;
                 }
-                texto.Append(new string(' ', Math.Min(profundidade, 20))).Append(elemento.GetType().Name).Append(": ").Append(Texto(elemento)).Append('\n');
+                texto.Append(new string(' ', Math.Min(profundidade, 20))).Append(elemento.GetType().Name).Append(": ").Append(Texto(elemento))
+                    .Append(elemento is VisualElement { IsEnabled: false } ? " (desabilitado)\n" : "\n");
             }
             return texto.ToString();
         }
@@ -176,8 +176,7 @@ namespace Plataforma.XamarinForms
             return lista.Count == 1 ? lista[0] : null;
         }
 
-        private static bool Tocavel(Element e) => e is View view && view.IsEnabled
-            && (view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() || view is Button);
+        private static bool Tocavel(Element e) => e is View view && view.IsEnabled && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
 
         /// <summary>
         /// A tappable view that comes after the element in its grid and covers the same cell.
@@ -194,10 +193,6 @@ namespace Plataforma.XamarinForms
 
         private static void TocarView(View view)
         {
-            if (view is Button botao)
-            {
-                ((IButtonController)botao).SendClicked();
-            }
             foreach (var toque in view.GestureRecognizers.OfType<TapGestureRecognizer>())
             {
                 toque.SendTapped(view);

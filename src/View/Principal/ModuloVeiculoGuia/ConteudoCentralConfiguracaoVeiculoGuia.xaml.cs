@@ -169,7 +169,7 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoGuia
                 MargemDoTitulo = new Thickness(100, 20, 100, 20),
             };
 
-            this.OnPropertyChanged(nameof(this.CriarModuloAplicativo));
+            this.OnPropertyChanged(nameof(this.ModeloApresentacaoInformacaoDoAplicativo));
         }
 
         /// <summary>
@@ -225,7 +225,7 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoGuia
                 MargemDoTitulo = new Thickness(170, 20, 170, 20),
             };
 
-            this.OnPropertyChanged(nameof(this.CriarModuloGps));
+            this.OnPropertyChanged(nameof(this.ModeloApresentacaoInformacaoDoGps));
         }
 
         /// <summary>
@@ -272,7 +272,7 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoGuia
                 MargemDoTitulo = new Thickness(100, 20, 100, 20),
             };
 
-            this.OnPropertyChanged(nameof(this.CriarModuloVeiculo));
+            this.OnPropertyChanged(nameof(this.ModeloApresentacaoVeiculo));
         }
 
         /// <summary>
