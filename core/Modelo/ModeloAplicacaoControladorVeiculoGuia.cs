@@ -26,8 +26,9 @@ namespace Solribex.Maquina.Controladores.Guide.Core.Modelo
 
     /// <summary>
     /// The guide controller's model: its parameters, the selected work and lines from the data
-    /// folder, and the indicators of the drive. Each RMC sentence with a fix is one sample: its
-    /// distance from the previous sample, its speed and the time since the previous sample.
+    /// folder, and the indicators of the drive. Each RMC sentence with a fix, later than the last
+    /// one, is one sample: its distance from the previous sample, its speed and the time since the
+    /// previous sample.
     /// </summary>
     public class ModeloAplicacaoControladorVeiculoGuia : INotifyPropertyChanged
     {
@@ -111,7 +112,7 @@ namespace Solribex.Maquina.Controladores.Guide.Core.Modelo
 
         private void Amostrar(StatusSensorPosicao status)
         {
-            if (status.Sentenca != "RMC" || !status.PossuiFix || status.Posicao == null)
+            if (status.Sentenca != "RMC" || !status.PossuiFix || status.Posicao == null || status.DataHora <= ultimaAmostra?.DataHora)
             {
                 return;
             }
