@@ -150,13 +150,15 @@ namespace Plataforma.XamarinForms
         }
 
         /// <summary>
-        /// Taps the first visible element whose text is the one given, as a finger would: on it,
+        /// Taps the first visible element whose text is the one given (for an image, its name, or
+        /// its name without the resource's namespace and extension), as a finger would: on it,
         /// or on the tappable view laid over it in the same grid cell, or on the only tappable view
         /// of the nearest container that has one.
         /// </summary>
         public static bool Tocar(Page pagina, string texto)
         {
-            var alvo = Elementos(pagina).FirstOrDefault(e => Texto(e) == texto);
+            var alvo = Elementos(pagina).FirstOrDefault(e => Texto(e) == texto
+                || (e is Image && Path.GetExtension(Path.GetFileNameWithoutExtension(Texto(e)) ?? string.Empty).TrimStart('.') == texto));
             for (var e = alvo; e != null && e != pagina.Parent; e = e.Parent)
             {
                 var tocavel = Tocavel(e) ? e as View
