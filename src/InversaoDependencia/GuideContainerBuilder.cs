@@ -90,8 +90,9 @@ namespace Solribex.Maquina.Controladores.Guide.InversaoDependencia
                 yield return CreateSingleton<AvisoInverterLeituraDoSensorPopUp>();
 
                 // PopUp de Listas
+                yield return CreateSingleton<PaginaListaDeLinhasABPopUp>();
                 yield return CreateSingleton<PaginaListaDeLinhasCurvaPopUp>();
-                // The straight and curved line list pop-ups are registered as separate types, and
+                // The AB, curved and straight line list pop-ups are registered as separate types, and
                 // each one is a singleton.
                 yield return CreateSingleton<PaginaListaDeLinhasRetaPopUp>();
 

@@ -15,6 +15,11 @@ namespace Solribex.Presentation.View.Layout.XamarinForms.Controls.DataGrid
 
     public class DataGrid : StackLayout
     {
+        public DataGrid()
+        {
+            Columns.CollectionChanged += ItensOnCollectionChanged;
+        }
+
         public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(DataGrid),
             propertyChanged: (b, o, n) => ((DataGrid)b).TrocarItens((IEnumerable)o, (IEnumerable)n));
 
