@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using Plataforma.XamarinForms;
@@ -35,6 +36,7 @@ namespace Solribex.Maquina.Controladores.Guide.Testes
                 File.WriteAllText(Arquivo(ArmazenamentoGuia.ArquivoConfiguracao), File.ReadAllText(Arquivo(ArmazenamentoGuia.ArquivoConfiguracao)).Replace("/dev/ttyUSB0", "gps.nmea"));
             }
             Environment.SetEnvironmentVariable(ArmazenamentoGuia.VariavelPasta, Pasta);
+            contextoAnterior = SynchronizationContext.Current;
             Contexto = ServicosDePlataforma.Iniciar();
             foreach (var popup in PopupNavigation.Instance.PopupStack.ToList())
             {
@@ -43,6 +45,8 @@ namespace Solribex.Maquina.Controladores.Guide.Testes
             Application.Current = new Application { MainPage = new NavigationPage(new ContentPage()) };
             Servicos = new GuideContainerBuilder().Build();
         }
+
+        private readonly SynchronizationContext contextoAnterior;
 
         public string Pasta { get; }
         public ContextoDeFila Contexto { get; }
@@ -87,6 +91,7 @@ namespace Solribex.Maquina.Controladores.Guide.Testes
         public void Dispose()
         {
             Environment.SetEnvironmentVariable(ArmazenamentoGuia.VariavelPasta, null);
+            SynchronizationContext.SetSynchronizationContext(contextoAnterior);
             Directory.Delete(Pasta, true);
         }
     }

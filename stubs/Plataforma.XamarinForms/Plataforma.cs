@@ -13,6 +13,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Services;
+using Solribex.Presentation.View.Layout.XamarinForms.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -125,7 +126,8 @@ namespace Plataforma.XamarinForms
         public static string Texto(Element elemento) => elemento switch
         {
             Label rotulo => rotulo.FormattedText?.ToString() ?? rotulo.Text,
-            Image imagem => imagem.GetType().GetProperty("NomeImagem")?.GetValue(imagem) as string ?? (imagem.Source as FileImageSource)?.File,
+            ImageSolribex imagem => imagem.NomeImagem,
+            Image imagem => (imagem.Source as FileImageSource)?.File,
             _ => null,
         };
 

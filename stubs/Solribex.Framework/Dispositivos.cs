@@ -65,12 +65,6 @@ namespace Solribex.Maquina.Dispositivos
 
     public class Dispositivo
     {
-        public Dispositivo(string nome)
-        {
-            Nome = nome;
-        }
-
-        public string Nome { get; }
         public StatusDispositivo Status { get; } = new StatusDispositivo();
     }
 
@@ -281,21 +275,9 @@ namespace Solribex.Maquina.Dispositivos
     using System.Collections.ObjectModel;
 
     /// <summary>
-    /// An alarm that the fixes showed: its kind, when and where.
+    /// An alarm that the fixes showed: its kind, and when.
     /// </summary>
-    public class ApontamentoAlarme
-    {
-        public ApontamentoAlarme(string tipo, DateTime dataHora, Posicao posicao)
-        {
-            Tipo = tipo;
-            DataHora = dataHora;
-            Posicao = posicao;
-        }
-
-        public string Tipo { get; }
-        public DateTime DataHora { get; }
-        public Posicao Posicao { get; }
-    }
+    public record ApontamentoAlarme(string Tipo, DateTime DataHora);
 
     /// <summary>
     /// The machine's working devices, fed by the GPS receiver: the selected device's status, the
@@ -312,7 +294,7 @@ namespace Solribex.Maquina.Dispositivos
         public MonitorDispositivos(ReceptorGps receptorGps)
         {
             ReceptorGps = receptorGps;
-            MonitorDispositivosTrabalhando = new MonitorDispositivosTrabalhando(new Dispositivo("GPS"));
+            MonitorDispositivosTrabalhando = new MonitorDispositivosTrabalhando(new Dispositivo());
             receptorGps.StatusAlterado += (s, status) => Registrar(status);
         }
 
@@ -351,11 +333,11 @@ namespace Solribex.Maquina.Dispositivos
             }
             if (anterior.PossuiFix && !status.PossuiFix)
             {
-                ColecaoDeColecaoApontamentoAlarme.Add(new ApontamentoAlarme(AlarmeSemSinal, status.DataHora, anterior.Posicao));
+                ColecaoDeColecaoApontamentoAlarme.Add(new ApontamentoAlarme(AlarmeSemSinal, status.DataHora));
             }
             if (status.PossuiFix && status.NumSatelites < MinimoDeSatelites && (anterior.NumSatelites >= MinimoDeSatelites || !anterior.PossuiFix))
             {
-                ColecaoDeColecaoApontamentoAlarme.Add(new ApontamentoAlarme(AlarmeBaixaDeSatelites, status.DataHora, status.Posicao));
+                ColecaoDeColecaoApontamentoAlarme.Add(new ApontamentoAlarme(AlarmeBaixaDeSatelites, status.DataHora));
             }
             anterior = status;
         }

@@ -97,18 +97,16 @@ namespace Solribex.Presentation.View
     public class SynchronizedCommand : ICommand, IDisposable
     {
         private readonly Func<Task> acao;
-        private readonly Func<bool> podeExecutar;
         private bool executando;
         private bool descartado;
 
-        public SynchronizedCommand(Func<Task> acao, SynchronizationBehavior comportamento = SynchronizationBehavior.OneAtTime, bool continueOnCapturedContext = true, Func<bool> podeExecutar = null)
+        public SynchronizedCommand(Func<Task> acao, SynchronizationBehavior comportamento = SynchronizationBehavior.OneAtTime, bool continueOnCapturedContext = true)
         {
             this.acao = acao;
-            this.podeExecutar = podeExecutar;
         }
 
-        public SynchronizedCommand(Action acao, Func<bool> podeExecutar = null)
-            : this(() => { acao(); return Task.CompletedTask; }, podeExecutar: podeExecutar)
+        public SynchronizedCommand(Action acao)
+            : this(() => { acao(); return Task.CompletedTask; })
         {
         }
 
@@ -116,15 +114,10 @@ namespace Solribex.Presentation.View
 
         public bool CanExecute(object parameter)
         {
-            return !descartado && !executando && (podeExecutar?.Invoke() ?? true);
+            return !descartado && !executando;
         }
 
         public async void Execute(object parameter)
-        {
-            await ExecuteAsync();
-        }
-
-        public async Task ExecuteAsync()
         {
             if (!CanExecute(null))
             {
