@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Solribex.Maquina.Controladores.Guide.Core.Modelo;
 using Solribex.Presentation.View;
@@ -52,30 +50,14 @@ namespace Solribex.Maquina.Controladores.Guide.Core.ViewModel
     /// <summary>
     /// One content of a vehicle's selector.
     /// </summary>
-    public abstract class ConteudoCentral : IModeloApresentacaoConteudoPrincipal, INotifyPropertyChanged
+    public abstract class ConteudoCentral : PresentationModelBase<Void, Void>, IModeloApresentacaoConteudoPrincipal
     {
         protected ConteudoCentral(string nome)
         {
             Nome = nome;
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         public string Nome { get; }
-
-        protected void OnPropertyChanged([CallerMemberName] string propriedade = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propriedade));
-        }
-
-        protected void SetProperty<T>(ref T campo, T valor, [CallerMemberName] string propriedade = null)
-        {
-            if (!Equals(campo, valor))
-            {
-                campo = valor;
-                OnPropertyChanged(propriedade);
-            }
-        }
     }
 
     /// <summary>
