@@ -33,7 +33,6 @@ namespace Solribex.Maquina.Controladores.Guide.Core.ViewModel.Configuracao
                 configuracaoVeiculo.AbrirReceptorGps();
                 return Finish(Void.Value);
             });
-            Carregar();
         }
 
         public SynchronizedCommand BtnConfirmar { get; }
