@@ -54,6 +54,27 @@ namespace Solribex.Maquina.Controladores.Guide.Testes
         }
 
         [Fact]
+        public void TocarNoTileMostraSeusValoresAtuais()
+        {
+            using var ambiente = AbrirConfiguracao(Ambiente.EpocaComFix);
+            var configuracao = ambiente.Obter<ConfiguracaoVeiculo>();
+            File.WriteAllLines(ambiente.Arquivo("gps.nmea"), new[] { Ambiente.Sentenca("GPGGA,123520.00,2324.0000,S,04630.0000,W,4,07,0.8,748.0,M,-5.0,M,,") });
+            configuracao.AbrirReceptorGps();
+            configuracao.ModeloAplicacaoControladorVeiculo.Parametros.DistanciaEntreLinhas = 4.5;
+            ambiente.Contexto.Processar();
+
+            foreach (var tile in new[] { "GPS", "Veiculo" })
+            {
+                ambiente.Tocar(tile);
+                ((PopupPage)Tela.Topo).SendBackgroundClick();
+                ambiente.Contexto.Processar();
+            }
+
+            Assert.Contains("Label: 7\n", ambiente.TelaAtual);
+            Assert.Contains("Label: 4.5 M\n", ambiente.TelaAtual);
+        }
+
+        [Fact]
         public void ItensDoVeiculoNaoPodemExecutar()
         {
             using var ambiente = AbrirConfiguracao();
