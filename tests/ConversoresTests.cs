@@ -64,9 +64,9 @@ namespace Solribex.Maquina.Controladores.Guide.Testes
             var conversor = new ColorToBlurColorConverter();
 
             Assert.Equal(new Color(0.5, 128 / 255.0f * 0.5, 0), conversor.Convert("#FF8000", typeof(Color), "0.5", null));
-            Assert.Equal(new Color(0.7, 0, 0, 128 / 255.0f * 0.7), conversor.Convert("#80FF0000", typeof(Color), null, null));
+            Assert.Equal(new Color(0.7, 0, 0, 128 / 255.0f), conversor.Convert("#80FF0000", typeof(Color), null, null));
             Assert.Equal(Color.FromRgba(0.35, 0, 0, 0.4), conversor.Convert(Color.FromRgba(0.5, 0, 0, 0.4), typeof(Color), null, null));
-            Assert.Equal(new Color(0, 0, 0), conversor.Convert("#FFFFFF", typeof(Color), "metade", null));
+            Assert.Equal(new Color(0.7, 0.7, 0.7), conversor.Convert("#FFFFFF", typeof(Color), "metade", null));
             Assert.Equal("#FFF", conversor.Convert("#FFF", typeof(Color), null, null));
             Assert.Equal(3, conversor.Convert(3, typeof(Color), null, null));
         }

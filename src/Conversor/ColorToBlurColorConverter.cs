@@ -18,13 +18,12 @@ namespace Solribex.Maquina.Controladores.Guide.Conversor
 
         public object Convert( object value, Type targetType, object parameter, CultureInfo culture )
             {
-            // This is the default factor. If TryParse fails, lightnessMultiplier is set to 0, and
-            // every scaled channel becomes 0.
+            // This is the default factor, kept when the parameter does not parse as a number.
             double lightnessMultiplier = 0.7;
             // For example, the parameter "0.5" halves each channel: "#FF8000" becomes R 0.5, G
             // about 0.25, B 0.
-            if( parameter is string s )
-                Double.TryParse( s, NumberStyles.Float, usCulture, out lightnessMultiplier );
+            if( parameter is string s && Double.TryParse( s, NumberStyles.Float, usCulture, out var fator ) )
+                lightnessMultiplier = fator;
 
             if( value is string str )
                 {
@@ -35,10 +34,9 @@ namespace Solribex.Maquina.Controladores.Guide.Conversor
                     str = str.Replace( "#", String.Empty, StringComparison.OrdinalIgnoreCase );
                     if( str.Length == 8 )
                         {
-                        // In the 8-digit form the alpha byte comes first and is scaled by the
-                        // factor like the colour channels. For example, "FF" with factor 0.7 gives
-                        // alpha 0.7.
-                        var A = (int.Parse( str.Substring( 0, 2 ), NumberStyles.HexNumber, System.Globalization.CultureInfo.CurrentCulture ) / 255.0f) * lightnessMultiplier;
+                        // In the 8-digit form the alpha byte comes first and is kept as it is,
+                        // as for a Color input; only the colour channels are scaled.
+                        var A = int.Parse( str.Substring( 0, 2 ), NumberStyles.HexNumber, System.Globalization.CultureInfo.CurrentCulture ) / 255.0f;
                         var R = (int.Parse( str.Substring( 2, 2 ), NumberStyles.HexNumber, System.Globalization.CultureInfo.CurrentCulture ) / 255.0f) * lightnessMultiplier;
                         var G = (int.Parse( str.Substring( 4, 2 ), NumberStyles.HexNumber, System.Globalization.CultureInfo.CurrentCulture ) / 255.0f) * lightnessMultiplier;
                         var B = (int.Parse( str.Substring( 6, 2 ), NumberStyles.HexNumber, System.Globalization.CultureInfo.CurrentCulture ) / 255.0f) * lightnessMultiplier;
