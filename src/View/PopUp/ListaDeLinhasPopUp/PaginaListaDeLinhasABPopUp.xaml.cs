@@ -73,8 +73,8 @@ namespace Solribex.Maquina.Controladores.Guide.View.PopUp.ListaDeLinhasPopUp
 			// This handler belongs to the outer grid that covers the area around the list.
 			if (!(sender is Solribex.Presentation.View.Layout.XamarinForms.Controls.ProportionalGrid proportionalGrid))
 				return;
-			var linhaSelecionada = proportionalGrid.BindingContext.ToString();
-			ModeloApresentacao.FecharPopUpGerenciarAB(linhaSelecionada);
+			var referencia = proportionalGrid.BindingContext.ToString();
+			ModeloApresentacao.FecharPopUpGerenciarAB(referencia);
 		}
 	}
 }

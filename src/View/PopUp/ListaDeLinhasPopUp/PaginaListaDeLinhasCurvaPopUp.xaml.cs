@@ -70,12 +70,12 @@ namespace Solribex.Maquina.Controladores.Guide.View.PopUp.ListaDeLinhasPopUp
 
 		private void FecharLista_OnTapped(object sender, EventArgs e)
 		{
-			if (sender is ProportionalGrid referencia)
+			if (sender is ProportionalGrid grade)
 			{
 				// This grid inherits the page's BindingContext, the view model, so the string
 				// passed is the view model's ToString().
-				string referencia2 = referencia.BindingContext.ToString();
-				ModeloApresentacao.FecharPopUpGerenciarAB(referencia2);
+				string referencia = grade.BindingContext.ToString();
+				ModeloApresentacao.FecharPopUpGerenciarAB(referencia);
 			}
 		}
 	}

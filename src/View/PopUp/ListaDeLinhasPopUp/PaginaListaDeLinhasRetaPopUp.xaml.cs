@@ -59,8 +59,8 @@ namespace Solribex.Maquina.Controladores.Guide.View.PopUp.ListaDeLinhasPopUp
 
             // BindingContext here is the string bound as the row item, so ToString yields the line
             // name the view model uses to find the line.
-            var teste = proportionalGrid.BindingContext.ToString();
-            ModeloApresentacao.LinhaSelecionadaPopUp(teste);
+            var linhaSelecionada = proportionalGrid.BindingContext.ToString();
+            ModeloApresentacao.LinhaSelecionadaPopUp(linhaSelecionada);
         }
 
         private void BtnLixeiraLinha_OnTapped(object sender, EventArgs e)
@@ -69,8 +69,8 @@ namespace Solribex.Maquina.Controladores.Guide.View.PopUp.ListaDeLinhasPopUp
 
             // The trash frame sits inside the row template, so it inherits the row's
             // BindingContext and passes the same line name as a row tap.
-            var teste = proportionalFrame.BindingContext.ToString();
-            ModeloApresentacao.ApagarLinhaRetaSelecionadaGerenciarAb(teste);
+            var linhaSelecionada = proportionalFrame.BindingContext.ToString();
+            ModeloApresentacao.ApagarLinhaRetaSelecionadaGerenciarAb(linhaSelecionada);
         }
 
         private void FecharLista_OnTapped(object sender, EventArgs e)
@@ -79,8 +79,8 @@ namespace Solribex.Maquina.Controladores.Guide.View.PopUp.ListaDeLinhasPopUp
 
             // The outer grid's BindingContext is the page's view model, so this passes its
             // ToString rather than a line name.
-            var teste = proportionalGrid.BindingContext.ToString();
-            ModeloApresentacao.FecharPopUpGerenciarAB(teste);
+            var referencia = proportionalGrid.BindingContext.ToString();
+            ModeloApresentacao.FecharPopUpGerenciarAB(referencia);
         }
         string PresenterHandle.Title => base.Title;
     }

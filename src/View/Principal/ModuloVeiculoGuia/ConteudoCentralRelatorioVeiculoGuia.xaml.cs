@@ -21,13 +21,13 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoGuia
         public SynchronizedCommand BtnPerspectivaTresD { get; set; }
         public ConteudoCentralRelatorioVeiculoGuiaViewModel Conteudo { get; set; }
 
-        public ConteudoCentralRelatorioVeiculoGuia(ConteudoCentralRelatorioVeiculoGuiaViewModel seletorRootConteudoRelatorioViewModel)
+        public ConteudoCentralRelatorioVeiculoGuia(ConteudoCentralRelatorioVeiculoGuiaViewModel modeloApresentacao)
         {
-            Requires.NotNull(seletorRootConteudoRelatorioViewModel,
-            nameof(seletorRootConteudoRelatorioViewModel));
+            Requires.NotNull(modeloApresentacao,
+            nameof(modeloApresentacao));
             // Every handler below reads Conteudo without a null check and relies on the check
             // above.
-            Conteudo = seletorRootConteudoRelatorioViewModel;
+            Conteudo = modeloApresentacao;
             BtnVistaGuide = new SynchronizedCommand(TaskBtnVistaGuide);
             BtnFecharMenuVista = new SynchronizedCommand(TaskBtnFecharMenuVista);
             BtnZoomIn = new SynchronizedCommand(ZoomIn);

@@ -14,12 +14,12 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoNenhu
     public partial class ConteudoCentralConfiguracaoVeiculoNenhum : ContentView
     {
         [Injectable]
-        public ConteudoCentralConfiguracaoVeiculoNenhum(ConteudoCentralConfiguracaoVeiculoNenhumViewModel seletorRootConteudoConfiguracaoViewModel)
+        public ConteudoCentralConfiguracaoVeiculoNenhum(ConteudoCentralConfiguracaoVeiculoNenhumViewModel modeloApresentacao)
         {
             // A null view model throws here, before any state is set.
-            Requires.NotNull<ConteudoCentralConfiguracaoVeiculoNenhumViewModel>(seletorRootConteudoConfiguracaoViewModel, nameof(seletorRootConteudoConfiguracaoViewModel));
+            Requires.NotNull<ConteudoCentralConfiguracaoVeiculoNenhumViewModel>(modeloApresentacao, nameof(modeloApresentacao));
 
-            ModeloApresentacao = seletorRootConteudoConfiguracaoViewModel;
+            ModeloApresentacao = modeloApresentacao;
             // The button model is set before InitializeComponent so the XAML binding on
             // ModeloBotaoInterativoControlador finds it on its first read. This property is a
             // plain auto-property, so the XAML binding only sees later assignments through

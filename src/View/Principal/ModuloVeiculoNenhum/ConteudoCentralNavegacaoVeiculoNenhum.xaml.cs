@@ -23,12 +23,12 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoNenhu
         }
 
         [Injectable(null)]
-        public ConteudoCentralNavegacaoVeiculoNenhum(ConteudoCentralNavegacaoVeiculoNenhumViewModel seletorRootConteudoConfiguracaoViewModel)
+        public ConteudoCentralNavegacaoVeiculoNenhum(ConteudoCentralNavegacaoVeiculoNenhumViewModel modeloApresentacao)
         {
             // Throws before anything is assigned, so a null view model never reaches the bindings.
-            Requires.NotNull(seletorRootConteudoConfiguracaoViewModel, nameof(seletorRootConteudoConfiguracaoViewModel));
+            Requires.NotNull(modeloApresentacao, nameof(modeloApresentacao));
 
-            ModeloApresentacao = seletorRootConteudoConfiguracaoViewModel;
+            ModeloApresentacao = modeloApresentacao;
 
             // The commands are plain properties that raise no change notification. They must exist
             // before InitializeComponent, or the XAML bindings to them will read null and never

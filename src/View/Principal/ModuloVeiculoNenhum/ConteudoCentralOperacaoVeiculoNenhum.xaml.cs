@@ -23,12 +23,12 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoNenhu
                 defaultBindingMode: BindingMode.OneWay);
 
         [Injectable]
-        public ConteudoCentralOperacaoVeiculoNenhum(ConteudoCentralOperacaoVeiculoNenhumViewModel seletorConteudoCentralOperacaoRootViewModel)
+        public ConteudoCentralOperacaoVeiculoNenhum(ConteudoCentralOperacaoVeiculoNenhumViewModel modeloApresentacao)
         {
-            Requires.NotNull(seletorConteudoCentralOperacaoRootViewModel, "seletorConteudoCentralOperacaoRootViewModel");        
+            Requires.NotNull(modeloApresentacao, nameof(modeloApresentacao));        
             // The model is set before InitializeComponent, so its change callback runs while the
             // XAML tree does not exist yet.
-            this.ModeloApresentacao = seletorConteudoCentralOperacaoRootViewModel;
+            this.ModeloApresentacao = modeloApresentacao;
             
             
             // Xamarin.Forms reads feature flags only before the first control is built, so the
@@ -59,16 +59,16 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoNenhu
         
         private static void OnModeloApresentacaoChanged(BindableObject bindable, object oldValue, object newValue)
         {   
-            var ctlHeadingPageSeguidorViewIndicadorRumo = bindable as ConteudoCentralOperacaoVeiculoNenhum;
+            var view = bindable as ConteudoCentralOperacaoVeiculoNenhum;
 
-            if (ctlHeadingPageSeguidorViewIndicadorRumo != null)
+            if (view != null)
             {
                 // Reference comparison: assigning the same instance raises nothing.
                 if(oldValue != newValue)
                 {
                     // Raised under the view model's type name, not "ModeloApresentacao", so only
                     // listeners on that name are notified.
-                    ctlHeadingPageSeguidorViewIndicadorRumo.OnPropertyChanged("ConteudoCentralOperacaoVeiculoNenhumViewModel");
+                    view.OnPropertyChanged("ConteudoCentralOperacaoVeiculoNenhumViewModel");
                 }
             }
         }

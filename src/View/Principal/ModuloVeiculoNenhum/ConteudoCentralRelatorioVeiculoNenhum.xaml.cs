@@ -16,14 +16,14 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoNenhu
         public static readonly BindableProperty ModeloApresentacaoProperty = BindableProperty.Create("ModeloApresentacao", typeof(ConteudoCentralRelatorioVeiculoNenhumViewModel), typeof(ConteudoCentralRelatorioVeiculoNenhum), null, BindingMode.OneWay, null, OnModeloApresentacaoChanged, null, null, null);
 
         [Injectable]
-        public ConteudoCentralRelatorioVeiculoNenhum(ConteudoCentralRelatorioVeiculoNenhumViewModel seletorRootConteudoRelatorioViewModel)
+        public ConteudoCentralRelatorioVeiculoNenhum(ConteudoCentralRelatorioVeiculoNenhumViewModel modeloApresentacao)
         {
             // A null view model is rejected here, before anything is stored.
-            Requires.NotNull(seletorRootConteudoRelatorioViewModel, nameof(seletorRootConteudoRelatorioViewModel));
+            Requires.NotNull(modeloApresentacao, nameof(modeloApresentacao));
 
             // This is assigned before InitializeComponent, so the view model is already in place
             // when the XAML content is built.
-            ModeloApresentacao = seletorRootConteudoRelatorioViewModel;
+            ModeloApresentacao = modeloApresentacao;
             InitializeComponent();
         }
 
@@ -44,13 +44,13 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoNenhu
 
         private static void OnModeloApresentacaoChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var novoContainerNavegacaoAutenticacao = bindable as ConteudoCentralRelatorioVeiculoNenhum;
-            if (novoContainerNavegacaoAutenticacao != null)
+            var view = bindable as ConteudoCentralRelatorioVeiculoNenhum;
+            if (view != null)
             {
                 // Change notification is raised only when the reference actually differs.
                 if (oldValue != newValue)
                 {
-                    novoContainerNavegacaoAutenticacao.OnPropertyChanged("ConteudoCentralRelatorioVeiculoNenhumViewModel");
+                    view.OnPropertyChanged("ConteudoCentralRelatorioVeiculoNenhumViewModel");
                 }
             }
         }
