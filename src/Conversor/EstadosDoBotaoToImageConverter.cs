@@ -33,32 +33,32 @@ namespace Solribex.Maquina.Controladores.Guide.Conversor
             if( targetType == typeof( ImageSource ) && value is EstadosDoBotao )
                 {
                 var estadoDoBotao = (EstadosDoBotao)value;
-                switch( (EstadosDoBotao)value )
+                switch( estadoDoBotao )
                     {
                     case EstadosDoBotao.Atencao:
                         // Each call builds a new ImageSource from the path for that state.
-                        return (ImageSource)converter.Convert( PathImageAtencao, typeof( ImageSource ), null, null );
+                        return converter.Convert( PathImageAtencao, typeof( ImageSource ), null, null );
 
                     case EstadosDoBotao.Desabilitado:
-                        return (ImageSource)converter.Convert( PathImageDesabilitado, typeof( ImageSource ), null, null );
+                        return converter.Convert( PathImageDesabilitado, typeof( ImageSource ), null, null );
 
                     case EstadosDoBotao.Erro:
-                        return (ImageSource)converter.Convert( PathImageErro, typeof( ImageSource ), null, null );
+                        return converter.Convert( PathImageErro, typeof( ImageSource ), null, null );
 
                     case EstadosDoBotao.Normal:
-                        return (ImageSource)converter.Convert( PathImageEstadoNormal, typeof( ImageSource ), null, null );
+                        return converter.Convert( PathImageEstadoNormal, typeof( ImageSource ), null, null );
 
                     case EstadosDoBotao.Pressionado:
-                        return (ImageSource)converter.Convert( PathImagePressionado, typeof( ImageSource ), null, null );
+                        return converter.Convert( PathImagePressionado, typeof( ImageSource ), null, null );
 
                     // A state value with no case here is shown with the normal image.
                     default:
-                        return (ImageSource)converter.Convert( PathImageEstadoNormal, typeof( ImageSource ), null, null );
+                        return converter.Convert( PathImageEstadoNormal, typeof( ImageSource ), null, null );
                     }
                 }
 
             // Null, other types and other target types all fall back to the normal image.
-            return (ImageSource)converter.Convert( PathImageEstadoNormal, typeof( ImageSource ), null, null );
+            return converter.Convert( PathImageEstadoNormal, typeof( ImageSource ), null, null );
             }
 
         public object ConvertBack( object value, Type targetType, object parameter, CultureInfo culture )

@@ -32,28 +32,28 @@ namespace Solribex.Maquina.Controladores.Guide.Conversor
             if( targetType == typeof( ImageSource ) && value is EnumEstadosGuide )
                 {
                 var estadosGuide = (EnumEstadosGuide)value;
-                switch( (EnumEstadosGuide)value )
+                switch( estadosGuide )
                     {
                     case EnumEstadosGuide.EstadoNormal:
-                        return (ImageSource)converter.Convert( PathImageEstadoNormal, typeof( ImageSource ), null, null );
+                        return converter.Convert( PathImageEstadoNormal, typeof( ImageSource ), null, null );
 
                     case EnumEstadosGuide.Desabilitado:
-                        return (ImageSource)converter.Convert( PathImageDesabilitado, typeof( ImageSource ), null, null );
+                        return converter.Convert( PathImageDesabilitado, typeof( ImageSource ), null, null );
 
                     case EnumEstadosGuide.Habilitado:
-                        return (ImageSource)converter.Convert( PathImageHabilitado, typeof( ImageSource ), null, null );
+                        return converter.Convert( PathImageHabilitado, typeof( ImageSource ), null, null );
 
                     case EnumEstadosGuide.Novo:
-                        return (ImageSource)converter.Convert( PathImageNovo, typeof( ImageSource ), null, null );
+                        return converter.Convert( PathImageNovo, typeof( ImageSource ), null, null );
 
                     // A state value with no case here is shown with the normal image.
                     default:
-                        return (ImageSource)converter.Convert( PathImageEstadoNormal, typeof( ImageSource ), null, null );
+                        return converter.Convert( PathImageEstadoNormal, typeof( ImageSource ), null, null );
                     }
                 }
 
             // Null, other types and other target types all fall back to the normal image.
-            return (ImageSource)converter.Convert( PathImageEstadoNormal, typeof( ImageSource ), null, null );
+            return converter.Convert( PathImageEstadoNormal, typeof( ImageSource ), null, null );
             }
 
         public object ConvertBack( object value, Type targetType, object parameter, CultureInfo culture )

@@ -8,7 +8,6 @@ using Solribex.Presentation.View.UseCase;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using System.Globalization;
 using System.Threading.Tasks;
 using System.Threading;
 using Solribex.Presentation.View.Layout.XamarinForms.Seletor;
@@ -31,7 +30,7 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal
             // these properties by page reference and reads them when the component tree is built.
             BotaoComandoConfiguracao1 = new ModeloApresentacaoBotaoInterativo(
                 comando: ModeloApresentacao.ComandoConfiguracao1,
-                imagem: string.Format(CultureInfo.CurrentCulture, "Solribex.Maquina.Controladores.Guide.Imagens.icone_guia.png"),
+                imagem: "Solribex.Maquina.Controladores.Guide.Imagens.icone_guia.png",
                 titulo: string.Empty,
                 isEnabled: null,
                 visivel: true);
@@ -40,7 +39,7 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal
             // BotaoComandoConfiguracao1, the tile labelled "Guia".
             BotaoComandoConfiguracao0 = new ModeloApresentacaoBotaoInterativo(
                 comando: ModeloApresentacao.ComandoConfiguracao0,
-                imagem: string.Format(CultureInfo.CurrentCulture, "Solribex.Maquina.Controladores.Guide.Imagens.icone_guia_piloto_hidraulico.png"),
+                imagem: "Solribex.Maquina.Controladores.Guide.Imagens.icone_guia_piloto_hidraulico.png",
                 titulo: "Veiculo Nenhum",
                 isEnabled: null,
                 visivel: true);

@@ -28,20 +28,16 @@ namespace Solribex.Maquina.Controladores.Guide.View.PopUp.AvisosPopUp {
 		public void Dispose () {
 		}
 
-		/// <summary>
-		/// The cast selects the model's base-class lifecycle methods; the model must derive from
-		/// PresentationModelBase&lt;Void, Void&gt;.
-		/// </summary>
 		public Task<bool> Finish (Void result) {
-			return ((PresentationModelBase<Void, Void>) ModeloApresentacao).Finish (result);
+			return ModeloApresentacao.Finish (result);
 		}
 
 		public Task<bool> FinishWithError (Exception exception) {
-			return ((PresentationModelBase<Void, Void>) ModeloApresentacao).FinishWithError (exception);
+			return ModeloApresentacao.FinishWithError (exception);
 		}
 
 		public Task<Void> RunAsync (Void input, PresentationExecutionContext context, CancellationToken cancellationToken = default) {
-			return ((PresentationModelBase<Void, Void>) ModeloApresentacao).RunAsync (input, context, cancellationToken);
+			return ModeloApresentacao.RunAsync (input, context, cancellationToken);
 		}
 
 		#region PresenterHandle

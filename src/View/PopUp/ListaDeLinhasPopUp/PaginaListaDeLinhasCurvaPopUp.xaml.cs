@@ -35,17 +35,17 @@ namespace Solribex.Maquina.Controladores.Guide.View.PopUp.ListaDeLinhasPopUp
 
 		public Task<bool> Finish(Void result)
 		{
-			return ((PresentationModelBase<Void, Void>)ModeloApresentacao).Finish(result);
+			return ModeloApresentacao.Finish(result);
 		}
 
 		public Task<bool> FinishWithError(Exception exception)
 		{
-			return ((PresentationModelBase<Void, Void>)ModeloApresentacao).FinishWithError(exception);
+			return ModeloApresentacao.FinishWithError(exception);
 		}
 
 		public Task<Void> RunAsync(Void input, PresentationExecutionContext context, CancellationToken cancellationToken = default)
 		{
-			return ((PresentationModelBase<Void, Void>)ModeloApresentacao).RunAsync(input, context, cancellationToken);
+			return ModeloApresentacao.RunAsync(input, context, cancellationToken);
 		}
 
 		private void LinhaSelecionada_OnTapped(object sender, EventArgs e)

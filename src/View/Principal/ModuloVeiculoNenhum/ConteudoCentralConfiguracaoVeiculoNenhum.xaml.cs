@@ -1,5 +1,3 @@
-using System.Globalization;
-
 using Solribex.Maquina.Controladores.Guide.Core.ViewModel.Principal.ModuloVeiculoNenhum;
 using Solribex.Presentation.View.Components;
 using Solribex.Infraestrutura.Dependency;
@@ -62,7 +60,7 @@ namespace Solribex.Maquina.Controladores.Guide.View.Principal.ModuloVeiculoNenhu
         private void CriarModuloTanque()
         {
           
-               ModeloBotaoInterativoControlador = new ModeloApresentacaoBotaoInterativo(null, string.Format(CultureInfo.CurrentCulture, "Solribex.Maquina.Controladores.Guide.Imagens.icone_veiculo.png"), "Veículo", null, true);
+               ModeloBotaoInterativoControlador = new ModeloApresentacaoBotaoInterativo(null, "Solribex.Maquina.Controladores.Guide.Imagens.icone_veiculo.png", "Veículo", null, true);
                 OnPropertyChanged(nameof(ModeloBotaoInterativoControlador));
         }
     }
